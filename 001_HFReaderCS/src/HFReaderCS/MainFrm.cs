@@ -526,6 +526,7 @@ namespace HFReaderCS
             this.textBox15693Data.Name = "textBox15693Data";
             this.textBox15693Data.Size = new System.Drawing.Size(133, 23);
             this.textBox15693Data.TabIndex = 34;
+            this.textBox15693Data.GotFocus += new System.EventHandler(this.textBox15693Data_GotFocus);
             // 
             // label14
             // 
