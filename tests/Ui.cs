@@ -24,11 +24,11 @@ namespace Tests
         }
 
         /// <summary>
-        /// Calls a protected On... method, as the control's own event would.
+        /// Calls a protected On... method or a handler, as the object's own event would.
         /// </summary>
-        public static void Raise(Control control, string method, EventArgs e)
+        public static void Raise(object target, string method, params object[] args)
         {
-            typeof(Control).GetMethod(method, Any).Invoke(control, new object[] { e });
+            target.GetType().GetMethod(method, Any).Invoke(target, args);
         }
 
         /// <summary>
@@ -59,12 +59,33 @@ namespace Tests
         }
 
         /// <summary>
-        /// Lets the window's own timers and queued calls run for a while.
+        /// Opens a context menu with the action and picks the item of that text, as a tap would.
+        /// Mono's menu loop runs no timers, so the pick comes from another thread by BeginInvoke.
         /// </summary>
-        public static void Pump(int milliseconds)
+        public static void Pick(Control owner, ContextMenu menu, Action open, string item)
+        {
+            bool picked = false;
+            new System.Threading.Thread(delegate ()
+            {
+                System.Threading.Thread.Sleep(200);
+                owner.BeginInvoke((Action)delegate
+                {
+                    menu.GetType().GetMethod("Hide", Any).Invoke(menu, null);
+                    menu.MenuItems.Cast<MenuItem>().First(i => i.Text == item).PerformClick();
+                    picked = true;
+                });
+            }).Start();
+            open();
+            Pump(2000, () => picked);
+        }
+
+        /// <summary>
+        /// Lets the window's own timers and queued calls run for a while, or until done.
+        /// </summary>
+        public static void Pump(int milliseconds, Func<bool> done = null)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-            while (DateTime.Now < end)
+            while (DateTime.Now < end && (done == null || !done()))
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(10);

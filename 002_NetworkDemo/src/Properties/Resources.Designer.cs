@@ -1,4 +1,4 @@
-namespace HFReaderDemo.Properties {
+namespace NetworkDemo.Properties {
     using System.ComponentModel;
 
     [System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -15,7 +15,7 @@ namespace HFReaderDemo.Properties {
         internal static System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager("HFReaderDemo.Properties.Resources", typeof(Resources).Assembly);
+                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager("NetworkDemo.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -29,6 +29,27 @@ namespace HFReaderDemo.Properties {
             }
             set {
                 resourceCulture = value;
+            }
+        }
+
+        internal static System.Drawing.Bitmap battery {
+            get {
+                object obj = ResourceManager.GetObject("battery", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static System.Drawing.Bitmap net {
+            get {
+                object obj = ResourceManager.GetObject("net", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static System.Drawing.Bitmap signal {
+            get {
+                object obj = ResourceManager.GetObject("signal", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
     }
