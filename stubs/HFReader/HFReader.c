@@ -202,32 +202,25 @@ int ISO14443A_Request(byte requestMode, byte *cardtype, byte *errorCode)
 	return OK;
 }
 
-int ISO14443A_Anticoll(byte *UID, byte *errorCode)
+/* Mifare cards answer Anticoll with their 4-byte UID, UltraLight tags ULAnticoll with their
+ * 7-byte one, which also selects them. */
+static int anticoll(byte *UID, byte *errorCode, int ultraLight)
 {
 	int st = ready(P14443A);
 	if (st != OK)
 		return st;
 	if (!current)
 		return fail14443A(errorCode, NoTags);
-	if (current->kind == ULTRALIGHT)
-		return fail14443A(errorCode, AntiCollFailed);
-	memcpy(UID, current->uid, 4);
+	if ((current->kind == ULTRALIGHT) != ultraLight)
+		return fail14443A(errorCode, ultraLight ? ULCollFailed : AntiCollFailed);
+	memcpy(UID, current->uid, current->uidLen);
+	if (ultraLight)
+		selected = 1;
 	return OK;
 }
 
-int ISO14443A_ULAnticoll(byte *UID, byte *errorCode)
-{
-	int st = ready(P14443A);
-	if (st != OK)
-		return st;
-	if (!current)
-		return fail14443A(errorCode, NoTags);
-	if (current->kind != ULTRALIGHT)
-		return fail14443A(errorCode, ULCollFailed);
-	memcpy(UID, current->uid, 7);
-	selected = 1;
-	return OK;
-}
+int ISO14443A_Anticoll(byte *UID, byte *errorCode) { return anticoll(UID, errorCode, 0); }
+int ISO14443A_ULAnticoll(byte *UID, byte *errorCode) { return anticoll(UID, errorCode, 1); }
 
 int ISO14443A_Select(byte *UID, byte *capacityCode, byte *errorCode)
 {
