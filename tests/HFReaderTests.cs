@@ -150,7 +150,7 @@ namespace Tests
             Ui.Pump(500);
             Assert.Equal(new[] { "1A2B3C4D", "5E6F7081" }, list.Items.Cast<string>());
 
-            Key("OnKeyUp", Keys.F24);
+            Key("OnKeyUp", Keys.F23);
             Assert.False(timer.Enabled);
             Key("OnKeyDown", Keys.F23);
             tabs.SelectedIndex = 2;
@@ -210,8 +210,12 @@ namespace Tests
             key.Text = "FFFFFFFFFFFF";
             block.Text = "";
             Assert.Equal(new[] { "Incorrectness block number" }, Click("btn14443ARead"));
+            block.Text = "b";
+            Assert.Equal(new[] { "Incorrectness block number" }, Click("btn14443AWrite"));
             sector.Text = "";
             Assert.Equal(new[] { "Incorrectness sector" }, Click("btn14443ARead"));
+            sector.Text = "s";
+            Assert.Equal(new[] { "Incorrectness sector" }, Click("btn14443AWrite"));
 
             Field(UltraLight);
             block.Text = "0";
@@ -272,6 +276,8 @@ namespace Tests
             C<TextBox>("textBox15693BlockNumber").Text = "16";
             Click("btn15693Read");
             Assert.Equal("", C<TextBox>("textBox15693DataReaded").Text);
+            C<TextBox>("textBox15693BlockNumber").Text = "256";
+            Assert.Equal(new[] { "Incorrectness block number" }, Click("btn15693Read"));
         }
 
         [Fact]
@@ -290,7 +296,9 @@ namespace Tests
             Click("btn15693Read");
             Assert.Equal("0102030405060708(00)", C<TextBox>("textBox15693DataReaded").Text);
             block.Text = "250";
-            Assert.Equal(new[] { "WriteSingleBlock:return 12, errorCode0" }, Click("btn15693Write"));
+            Assert.Equal(new[] { "WriteSingleBlock:return 12, errorCode16" }, Click("btn15693Write"));
+            block.Text = "x";
+            Assert.Equal(new[] { "Incorrectness block number" }, Click("btn15693Write"));
         }
     }
 }

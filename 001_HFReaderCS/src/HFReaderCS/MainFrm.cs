@@ -767,8 +767,8 @@ namespace HFReaderCS
         private void MainFrm_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             // Only this one key code starts scanning, and only on the 14443A Read tab (1) or the
-            // 15693 Read tab (3). The target lists are cleared first. Scanning stops on F24 key-up
-            // or on any tab change.
+            // 15693 Read tab (3). The target lists are cleared first. Scanning stops when this key
+            // comes up, or on any tab change.
             if (e.KeyValue != 134) return;
             switch (tabControl1.SelectedIndex)
             {
@@ -785,7 +785,7 @@ namespace HFReaderCS
 
         private void MainFrm_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            if (e.KeyData == System.Windows.Forms.Keys.F24)
+            if (e.KeyData == System.Windows.Forms.Keys.F23)
             {
                 timer1.Enabled = false;
             }
@@ -920,7 +920,7 @@ namespace HFReaderCS
 			byte nSector;
 			byte[] authKey = new byte[6];
 			string atstr;
-			byte blockIndex;
+			byte blockIndex, blockNum;
 			byte errorCode = 0;
 			byte[] tagBlockData = new byte[16];
 
@@ -938,11 +938,8 @@ namespace HFReaderCS
 				else if (rdbtn14443AUseKeyB.Checked)
 					keyType = 1;
 
-				// Convert.ToByte throws on non-digits or values above 255, and that is not caught
-				// here.
-				if (textBox14443ASector.Text.Trim() != "")
-                    nSector = Convert.ToByte(textBox14443ASector.Text.Trim(), 10);
-				else
+				// A sector that is not a number from 0 to 255 is refused.
+				if (!byte.TryParse(textBox14443ASector.Text.Trim(), out nSector))
 				{
 					MessageBox.Show("Incorrectness sector", "Warning");
 					return;
@@ -970,15 +967,15 @@ namespace HFReaderCS
                 nSector = 0;
 
 
-			if (textBox14443ABlockNum.Text.Trim() != "")
+			if (byte.TryParse(textBox14443ABlockNum.Text.Trim(), out blockNum))
             {
                 // Sectors below 32 have 4 blocks each, and from sector 32 on they have 16 blocks
                 // each, starting at block 128. For example, sector 5 block 1 gives 21, and sector
                 // 33 block 2 gives 128 + 16 + 2 = 146. The byte cast keeps only the low 8 bits.
                 if (nSector >= 32)
-                    blockIndex = (byte)(128 + ((nSector - 32) * 16 + Convert.ToByte(textBox14443ABlockNum.Text.Trim(), 10)));
+                    blockIndex = (byte)(128 + ((nSector - 32) * 16 + blockNum));
                 else
-                    blockIndex = (byte)(nSector * 4 + Convert.ToByte(textBox14443ABlockNum.Text.Trim(), 10));
+                    blockIndex = (byte)(nSector * 4 + blockNum);
 			}
 			else
 			{
@@ -1003,7 +1000,7 @@ namespace HFReaderCS
 			byte nSector;
 			byte[] authKey = new byte[6];
 			string atstr;
-			byte blockIndex;
+			byte blockIndex, blockNum;
 			byte errorCode = 0;
 			byte[] tagBlockData = new byte[16];
 
@@ -1021,9 +1018,7 @@ namespace HFReaderCS
 				else if ( ( rdbtn14443AUseKeyB.Checked))
 					keyType = 1;
 
-				if (textBox14443ASector.Text.Trim() != "")
-                    nSector = Convert.ToByte(textBox14443ASector.Text.Trim(), 10);
-				else
+				if (!byte.TryParse(textBox14443ASector.Text.Trim(), out nSector))
 				{
 					MessageBox.Show("Incorrectness sector","Warning");
 					return;
@@ -1048,12 +1043,12 @@ namespace HFReaderCS
 			else
                 nSector = 0;
 
-			if (textBox14443ABlockNum.Text.Trim() != "")
+			if (byte.TryParse(textBox14443ABlockNum.Text.Trim(), out blockNum))
             {
                 if (nSector >= 32)
-                    blockIndex = (byte)(128 + ((nSector - 32) * 16 + Convert.ToByte(textBox14443ABlockNum.Text.Trim(), 10)));
+                    blockIndex = (byte)(128 + ((nSector - 32) * 16 + blockNum));
                 else
-                    blockIndex = (byte)(nSector * 4 + Convert.ToByte(textBox14443ABlockNum.Text.Trim(), 10));
+                    blockIndex = (byte)(nSector * 4 + blockNum);
 			}
 			else
 			{
@@ -1249,9 +1244,7 @@ namespace HFReaderCS
 				return;
 			}
 
-			if (textBox15693BlockNumber.Text != "")
-                blockNumber = Convert.ToByte(textBox15693BlockNumber.Text.Trim(), 10);
-            else
+			if (!byte.TryParse(textBox15693BlockNumber.Text.Trim(), out blockNumber))
             {
                 MessageBox.Show("Incorrectness block number", "Warning");
                 return;
@@ -1285,9 +1278,7 @@ namespace HFReaderCS
 				return;
 			}
 
-			if (textBox15693BlockNumber.Text != "")
-                blockNumber = Convert.ToByte(textBox15693BlockNumber.Text.Trim(), 10);
-			else
+			if (!byte.TryParse(textBox15693BlockNumber.Text.Trim(), out blockNumber))
 			{
 				MessageBox.Show("Incorrectness block number", "Warning");
 				return;
@@ -1321,7 +1312,7 @@ namespace HFReaderCS
 					optSelect = 0x0C;
 			}
             fCmdRet = Ixvenor.RFID.HFReader.ISO15693_WriteSingleBlock(optSelect, blockNumber, writeData, ref errorCode, selectUID);
-            ShowResultDialog("WriteSingleBlock", fCmdRet, 0);
+            ShowResultDialog("WriteSingleBlock", fCmdRet, errorCode);
         }
     }
 }
