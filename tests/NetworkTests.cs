@@ -172,8 +172,12 @@ namespace Tests
                 form.Show();
                 Ui.Pump(1000);
             });
-            Assert.Equal(new[] { "电量太低，请注意换电池" }, alerts);
+            Assert.Empty(alerts);
             Assert.Equal((int)Form1.BatteryImageType.Danger, Frame("batteryStatus"));
+            // Ten minutes on, the alert shows once, and not again within the next ten.
+            typeof(Form1).GetField("lastAlertTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, DateTime.Now.AddMinutes(-11));
+            Assert.Equal(new[] { "电量太低，请注意换电池" }, Ui.Answer(() => Power(0, 6)));
+            Assert.Empty(Ui.Answer(() => Power(0, 5)));
 
             State("ac_line = 1", "battery = 5");
             Ui.Pump(3000, () => Frame("batteryStatus") == (int)Form1.BatteryImageType.AC);

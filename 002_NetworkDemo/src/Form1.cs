@@ -328,7 +328,7 @@ namespace NetworkDemo
         {
             // The low-battery alert needs all three: not on AC, 7 percent or less, and the span
             // passed since the last alert.
-            if (e.ACLineStatus != 1 && e.BatteryLifePercent <= 7 && DateTime.Now - lastAlertTime > new TimeSpan(600))
+            if (e.ACLineStatus != 1 && e.BatteryLifePercent <= 7 && DateTime.Now - lastAlertTime > new TimeSpan(0, 0, 600))
             {
                 // MaxValue makes DateTime.Now - lastAlertTime negative, so notifications handled
                 // while this message box or DoEvents pumps messages cannot open a second alert.
