@@ -207,6 +207,8 @@ namespace Tests
             Assert.Equal(new[] { "Authentication failed" }, Click("btn14443ARead"));
             key.Text = "FFFF";
             Assert.Equal(new[] { "Incorrectness Key" }, Click("btn14443ARead"));
+            key.Text = "FFFFFFFFFFFG";
+            Assert.Equal(new[] { "Incorrectness Key" }, Click("btn14443ARead"));
             key.Text = "FFFFFFFFFFFF";
             block.Text = "";
             Assert.Equal(new[] { "Incorrectness block number" }, Click("btn14443ARead"));
@@ -235,6 +237,8 @@ namespace Tests
             write.Text = "00112";
             Ui.Raise(write, "OnKeyPress", new KeyPressEventArgs('2'));
             Assert.Equal("Inputed 3 bytes", C<Label>("label15").Text);
+            Assert.Equal(new[] { "Incorrectness data to write" }, Click("btn14443AWrite"));
+            write.Text = "00112233445566778899AABBCCDDEEFG";
             Assert.Equal(new[] { "Incorrectness data to write" }, Click("btn14443AWrite"));
             write.Text = "00112233445566778899AABBCCDDEEFF";
             Assert.Equal(new[] { "ISO14443AWrite: Succ!" }, Click("btn14443AWrite"));
@@ -290,6 +294,8 @@ namespace Tests
             Assert.Equal(16, write.MaxLength);
             block.Text = "249";
             write.Text = "0102";
+            Assert.Equal(new[] { "Data to write error" }, Click("btn15693Write"));
+            write.Text = "01020304 5060708";
             Assert.Equal(new[] { "Data to write error" }, Click("btn15693Write"));
             write.Text = "0102030405060708";
             Assert.Equal(new[] { "WriteSingleBlock: Succ!" }, Click("btn15693Write"));

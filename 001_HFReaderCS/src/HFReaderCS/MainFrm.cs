@@ -947,7 +947,7 @@ namespace HFReaderCS
 
 				// The key must be exactly 12 hex characters, giving the 6 bytes that AuthKey
 				// takes.
-				if (textBox14443AKey.Text.Trim().Length == 12)
+				if (textBox14443AKey.Text.Trim().Length == 12 && System.Linq.Enumerable.All(textBox14443AKey.Text.Trim(), Uri.IsHexDigit))
 					atstr = textBox14443AKey.Text.Trim();
 				else
 				{
@@ -1024,7 +1024,7 @@ namespace HFReaderCS
 					return;
 				}
 
-				if (textBox14443AKey.Text.Trim().Length == 12)
+				if (textBox14443AKey.Text.Trim().Length == 12 && System.Linq.Enumerable.All(textBox14443AKey.Text.Trim(), Uri.IsHexDigit))
 					atstr = textBox14443AKey.Text.Trim();
 				else
 				{
@@ -1059,7 +1059,7 @@ namespace HFReaderCS
 			// The data length must equal MaxLength, which GotFocus sets: 32 hex characters (16
 			// bytes) normally, or 8 characters (4 bytes) when a 14-character UltraLight UID is
 			// shown.
-			if (textBox14443AWriteData.Text.Trim().Length == textBox14443AWriteData.MaxLength)
+			if (textBox14443AWriteData.Text.Trim().Length == textBox14443AWriteData.MaxLength && System.Linq.Enumerable.All(textBox14443AWriteData.Text.Trim(), Uri.IsHexDigit))
 				tagBlockData = HexStringToByteArray(textBox14443AWriteData.Text.Trim());
 			else
 			{
@@ -1287,7 +1287,7 @@ namespace HFReaderCS
 
 			// The data must be exactly two hex characters per block byte, e.g. 8 characters for
 			// 4-byte blocks.
-			if (textBox15693Data.Text.Trim().Length == ISO15693TagBlockSize * 2)
+			if (textBox15693Data.Text.Trim().Length == ISO15693TagBlockSize * 2 && System.Linq.Enumerable.All(textBox15693Data.Text.Trim(), Uri.IsHexDigit))
 				writeData= HexStringToByteArray(textBox15693Data.Text.Trim());
 			else
 			{
