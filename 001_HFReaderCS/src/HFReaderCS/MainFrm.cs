@@ -750,7 +750,7 @@ namespace HFReaderCS
             s = s.Replace(" ", "");
             byte[] buffer = new byte[s.Length / 2];
             for (int i = 0; i < s.Length; i += 2)
-                buffer[i / 2] = (byte)Convert.ToByte(s.Substring(i, 2), 16);
+                buffer[i / 2] = Convert.ToByte(s.Substring(i, 2), 16);
             return buffer;
         }
 
@@ -769,7 +769,7 @@ namespace HFReaderCS
             // Only this one key code starts scanning, and only on the 14443A Read tab (1) or the
             // 15693 Read tab (3). The target lists are cleared first. Scanning stops when this key
             // comes up, or on any tab change.
-            if (e.KeyValue != 134) return;
+            if (e.KeyValue != (int)Keys.F23) return;
             switch (tabControl1.SelectedIndex)
             {
                 case 1:
@@ -818,11 +818,11 @@ namespace HFReaderCS
                     } break;
                 case 3:
                     {
-                        byte AFI = 0;
-                        byte DSFID = 0;
-                        byte blockSize = 0, blockNum = 0;
+                        byte state = 0;
+                        byte tagCount = 0;
+                        byte errorCode = 0, AFI = 0;
 
-                        fCmdRet = Ixvenor.RFID.HFReader.ISO15693_Inventory(AFI, DSFIDAndUID, ref DSFID, ref blockSize, blockNum);
+                        fCmdRet = Ixvenor.RFID.HFReader.ISO15693_Inventory(state, DSFIDAndUID, ref tagCount, ref errorCode, AFI);
                         if (fCmdRet != 0) break;
 
                         byte[] tagUID = new byte[8];
@@ -1015,7 +1015,7 @@ namespace HFReaderCS
             {
 				if (rdbtn14443AUseKeyA.Checked)
 					keyType = 0;
-				else if ( ( rdbtn14443AUseKeyB.Checked))
+				else if (rdbtn14443AUseKeyB.Checked)
 					keyType = 1;
 
 				if (!byte.TryParse(textBox14443ASector.Text.Trim(), out nSector))
@@ -1181,28 +1181,28 @@ namespace HFReaderCS
 
         private void comboBox15693UIDList_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            byte AFI = 0;
+            byte state = 0;
+            byte informationFlag = 0;
             byte DSFID = 0;
+            byte AFI = 0;
             byte ICReference = 0;
-            byte blockSize = 0;
-            byte infoFlags = 0;
-            byte[] ManufactuerID = new byte[8];
-            byte[] lockStatus = new byte[2];
-            byte commandResult = 0;
+            byte[] tagUID = new byte[8];
+            byte[] memorySize = new byte[2];
+            byte errorCode = 0;
             byte blockNum = 0;
 
             string tagType = "";
             string firmName = "";
             // selectUID, set here, is the UID that the 15693 read and write address.
             selectUID = HexStringToByteArray(comboBox15693UIDList.SelectedItem.ToString());
-            fCmdRet = Ixvenor.RFID.HFReader.ISO15693_GetTagInfo(AFI, ref DSFID, ManufactuerID, ref ICReference, ref blockSize, lockStatus, ref infoFlags, ref commandResult, selectUID);
+            fCmdRet = Ixvenor.RFID.HFReader.ISO15693_GetTagInfo(state, ref informationFlag, tagUID, ref DSFID, ref AFI, memorySize, ref ICReference, ref errorCode, selectUID);
             textBox15693MaxBlock.Text = "";
             if (fCmdRet == 0)
             {
                 // ISO15693TagBlockSize is written directly, and the read and write buffers are
                 // sized from it. It stays 0 until a tag with a known code is selected, and an
                 // unknown code keeps the previous value.
-                GetTagInfoStr(ManufactuerID[6], ManufactuerID[7], ref firmName, ref ISO15693TagBlockSize, ref blockNum, ref tagType);
+                GetTagInfoStr(tagUID[6], tagUID[7], ref firmName, ref ISO15693TagBlockSize, ref blockNum, ref tagType);
                 // "A/B" counts as type A, and an empty type string falls to type B.
                 if (tagType.IndexOf("A") >= 0)
                 {
@@ -1229,7 +1229,7 @@ namespace HFReaderCS
         {
             byte optSelect;
             byte blockNumber = 0;
-            byte SOF = 0;
+            byte securityStatus = 0;
             byte errorCode = 0;
 
             textBox15693DataReaded.Text = "";
@@ -1253,10 +1253,10 @@ namespace HFReaderCS
             optSelect = ISO15693TagBlockSize == 4 ? (byte)0x00 : (byte)0x04;
             byte[] readData = new byte[ISO15693TagBlockSize];
 
-            fCmdRet = Ixvenor.RFID.HFReader.ISO15693_ReadSingleBlock(optSelect, blockNumber, ref SOF, readData, ref errorCode, selectUID);
+            fCmdRet = Ixvenor.RFID.HFReader.ISO15693_ReadSingleBlock(optSelect, blockNumber, ref securityStatus, readData, ref errorCode, selectUID);
             if (fCmdRet == 0)
             {
-                textBox15693DataReaded.Text = ByteArrayToHexString(readData) + "(" + SOF.ToString("X2") + ")";
+                textBox15693DataReaded.Text = ByteArrayToHexString(readData) + "(" + securityStatus.ToString("X2") + ")";
             }
         }
 
