@@ -241,8 +241,7 @@ namespace NetworkDemo
         {
             if (this.InvokeRequired)
             {
-                object[] objArray = new object[] { sender, e };
-                base.BeginInvoke(new ConnectNotifyEventHandler(this.OnConnectNotify), objArray);
+                base.BeginInvoke(new ConnectNotifyEventHandler(this.OnConnectNotify), new object[] { sender, e });
             }
             else
             {
@@ -315,8 +314,7 @@ namespace NetworkDemo
         {
             if (this.InvokeRequired)
             {
-                object[] objArray = new object[] { sender, e };
-                base.BeginInvoke(new PowerNotifyEventHandler(this.OnPowerNotify), objArray);
+                base.BeginInvoke(new PowerNotifyEventHandler(this.OnPowerNotify), new object[] { sender, e });
             }
             else
             {
@@ -483,7 +481,6 @@ namespace NetworkDemo
             {
                 foreach (InputMethod im in inputPanel1.InputMethods)
                 {
-                    string guid = im.Clsid.ToString();
                     // Guid.ToString() gives the lowercase, hyphenated form without braces, so
                     // JianPanInput must be kept in that form to match.
                     if (im.Clsid.ToString() == JianPanInput)
